@@ -1,0 +1,19 @@
+using System.Collections.Concurrent;
+using LoggingExtensions.Logging;
+
+namespace Ice.Common
+{
+    public static class LogExtensions
+    {
+        private static readonly ConcurrentDictionary<string, ILog> _dictionary = new ConcurrentDictionary<string, ILog>();
+
+        public static ILog Log<T>(this T type)
+        {
+            return Log(typeof(T).FullName);
+        }
+        public static ILog Log(this string objectName)
+        {
+            return _dictionary.GetOrAdd(objectName, LoggingExtensions.Logging.Log.GetLoggerFor);
+        }
+    }
+}

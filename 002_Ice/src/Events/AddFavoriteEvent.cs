@@ -1,0 +1,8 @@
+using Ice.Core.DataModel;
+namespace Ice.Events
+{
+    public class AddFavoriteEvent
+    {
+        public Favorite DataModel { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Ice.Events
+{
+    public class ConfigurationUpdatedEvent
+    {
+        public bool Completed { get; set; }
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace Ice.Events
+{
+    public class ShowConfigurationEvent
+    {
+        public ShowConfigurationEvent()
+        {
+        }
+    }
+}

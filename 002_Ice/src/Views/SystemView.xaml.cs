@@ -1,0 +1,25 @@
+/*
+ * Code-behind for the system settings control. It declares only an empty constructor, and its
+ * named buttons and check boxes bind by Caliburn.Micro convention.
+ */
+using System.Windows;
+using System.Windows.Controls;
+using Microsoft.Win32;
+using Ice.Lib.Framework;
+using Ice.Lib.Net;
+using Ice.ViewModels;
+using Ice.Core.Interfaces;
+using Ice.Properties;
+
+namespace Ice.Views
+{
+    /// <summary>
+    /// Interaction logic for SystemView.xaml
+    /// </summary>
+    public partial class SystemView 
+    {
+        public SystemView()
+        {
+        }
+    }
+}

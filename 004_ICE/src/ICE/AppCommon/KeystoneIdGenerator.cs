@@ -1,0 +1,6 @@
+using ICE.Infrastructure.Messaging;
+using ICE.Infrastructure.Utilities;
+
+namespace ICE.AppCommon
+{
+}

@@ -1,0 +1,10 @@
+using System.Diagnostics.CodeAnalysis;
+using ICE.Core.ProducingEvents;
+using ICE.Infrastructure.Commands;
+using ICE.Infrastructure.Logging;
+using ICE.Infrastructure.Utilities;
+using ICE.Infrastructure.Messaging;
+
+namespace ICE.AppCommon.Transactions
+{
+}

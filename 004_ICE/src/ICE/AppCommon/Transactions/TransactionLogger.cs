@@ -1,0 +1,8 @@
+using ICE.Infrastructure.Commands;
+using ICE.Infrastructure.Logging;
+using ICE.Infrastructure.Utilities;
+using ICE.Infrastructure.Messaging;
+
+namespace ICE.AppCommon.Transactions
+{
+}

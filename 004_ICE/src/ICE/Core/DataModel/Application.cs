@@ -1,0 +1,6 @@
+namespace Ice.Core.DataModel
+{
+    public class Application : ItemGroup
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Ice.Core.Internal;
+
+using durados.Common;
+
+namespace Ice.Core.DataModel
+{
+    public class CustomMenu
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Ice.Core.DataModel
+{
+    public class Menu
+    {
+        public IEnumerable<Application> Applications { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ice.Core.Interfaces
+{
+    public interface IUrlLauncher
+    {
+        void LaunchUrl(string url);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ice.Core.Interfaces
+{
+    public interface IWindowsProgramLauncher
+    {
+        void RunProgram(string name);
+    }
+}

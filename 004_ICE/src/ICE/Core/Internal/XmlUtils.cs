@@ -1,0 +1,54 @@
+using System;
+using System.Xml.Linq;
+
+using Ice.Core.DataModel;
+
+namespace Ice.Core.Internal
+{
+    static class XmlUtils
+    {
+        public static string OptionalString(this XAttribute attr)
+        {
+            return attr == null ? null : attr.Value;
+        }
+
+        public static string ValueOrNull(this XAttribute attr)
+        {
+            return attr == null ? null : attr.Value;
+        }
+
+        public static bool ReadBool(this XAttribute attr, bool defaultValue = false)
+        {
+            if (attr == null) return defaultValue;
+
+            if (String.Equals("true", attr.Value, StringComparison.OrdinalIgnoreCase) ||
+                String.Equals("1", attr.Value, StringComparison.OrdinalIgnoreCase))
+            {
+                return true;
+            }
+
+            if (String.Equals("false", attr.Value, StringComparison.OrdinalIgnoreCase) ||
+                String.Equals("0", attr.Value, StringComparison.OrdinalIgnoreCase))
+            {
+                return false;
+            }
+
+            throw new InvalidOperationException(String.Format("Unrecognized boolean value: {0}", attr.Value));
+        }
+
+        public static ItemProgramType ReadProgramTypeValue(string value)
+        {
+            int valueAsInt = 0;
+            if (int.TryParse(value, out valueAsInt))
+            {
+                var type = (ItemProgramType)valueAsInt;
+                if (Enum.IsDefined(typeof(ItemProgramType), type))
+                {
+                    return type;
+                }
+            }
+
+            throw new InvalidOperationException(String.Format("Unrecognized boolean value: {0}", value));
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using Microsoft.Extensions.DependencyInjection;
+using ICE.Infrastructure.Logging;
+
+namespace ICE.Infrastructure
+{
+}

@@ -1,0 +1,5 @@
+using ICE.Infrastructure.Queues;
+
+namespace ICE.Infrastructure.Messaging
+{
+}

@@ -1,0 +1,12 @@
+using System.Threading.Tasks;
+
+namespace ICE.Infrastructure.Migrations
+{
+    /// <summary>
+    /// Runs one upgrade.
+    /// </summary>
+    public interface IUpgradeModule : IUpgradeModuleDescriptor
+    {
+        Task UpgradeAsync();
+    }
+}

@@ -1,0 +1,23 @@
+/*
+ * Creates a startup module with its public parameterless constructor, adds it to the setup root,
+ * calls its RegisterAsync with that root and returns the typed instance.
+ */
+using ICE.Infrastructure;
+
+namespace ICE.Infrastructure
+{
+    public static class StartupRootExtensions
+    {
+        public static TModule AddStartupModule<TModule>(this ISetupRoot root) 
+            where TModule: IStartupModule
+        {
+            var module = (TModule) System.Activator.CreateInstance(typeof(TModule));
+            var moduleCore = (IStartupModule) module;
+            root.AddStartupModule(moduleCore);
+
+            moduleCore.RegisterAsync(root);
+
+            return module;
+        }
+    }
+}
