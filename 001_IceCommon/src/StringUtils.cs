@@ -4,7 +4,7 @@ namespace Ice.Common
 {
     public static class StringUtils
     {
-        public static bool StringContains(string toSearch, string toFind)
+        public static bool StringContains(this string toSearch, string toFind)
         {
             if (String.IsNullOrEmpty(toSearch) || String.IsNullOrEmpty(toFind))
             {

@@ -17,7 +17,7 @@ namespace Ice.Components
 
         public void DisplayMessage(string messageText, UserMessageType messageType)
         {
-            _eventAggregator.Publish(new UserMessageEvent() { MessageText = messageText, MessageType = messageType });
+            _eventAggregator.PublishOnUIThread(new UserMessageEvent() { MessageText = messageText, MessageType = messageType });
         }
     }
 }

@@ -3,7 +3,6 @@ using Ice.Common.Extensions;
 using Ice.Components;
 using Ice.Core.Interfaces;
 using Ice.Events;
-using Ice.ViewModels.Base;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -58,7 +57,7 @@ namespace Ice.ViewModels
 
             CloseCommand = new ModelCommand
             {
-                ExecuteHandler = TryClose
+                ExecuteHandler = () => TryClose()
             };
         }
 
@@ -179,7 +178,7 @@ namespace Ice.ViewModels
             if (_hasChanges)
             {
                 _hasChanges = false;
-                _eventAggregator.Publish(new ConfigurationUpdatedEvent());
+                _eventAggregator.PublishOnUIThread(new ConfigurationUpdatedEvent());
             }
 
             base.OnDeactivate(close);

@@ -24,12 +24,12 @@ namespace Ice.ViewModels
 
         private void ShowUserMenusView()
         {
-            _events.Publish(new ShowViewEvent(ViewName.UserMenus));
+            _events.PublishOnUIThread(new ShowViewEvent(ViewName.UserMenus));
         }
 
         private void ShowCustomMenusView()
         {
-            _events.Publish(new ShowViewEvent(ViewName.CustomMenus));
+            _events.PublishOnUIThread(new ShowViewEvent(ViewName.CustomMenus));
         }
 
         public ModelCommand ShowUserMenusViewCommand { get; private set; }

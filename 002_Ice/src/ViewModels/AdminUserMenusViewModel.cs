@@ -35,7 +35,7 @@ namespace Ice.ViewModels
                 ExecuteHandler = SaveChanges,
                 CanExecuteHandler = CanSaveChanges
             };
-            CloseCommand = new ModelCommand { ExecuteHandler = TryClose };
+            CloseCommand = new ModelCommand { ExecuteHandler = () => TryClose() };
 
             _userInfo = userInfo;
             _menuReader = menuReader;
@@ -188,7 +188,7 @@ namespace Ice.ViewModels
                     user.HasModifications = false;
                 }
 
-                _eventAggregator.Publish(new ConfigurationUpdatedEvent());
+                _eventAggregator.PublishOnUIThread(new ConfigurationUpdatedEvent());
                 TryClose();
             }
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml.Linq;
 using Caliburn.Micro;
 using Ice.Components;
+using Ice.Core;
 using Ice.Core.Interfaces;
 using Ice.Events;
 using Microsoft.Win32;
@@ -125,7 +126,7 @@ namespace Ice.ViewModels
                 Settings.Default.Save();
                 TryClose(true);
 
-                _eventAggregator.Publish(new ConfigurationUpdatedEvent());
+                _eventAggregator.PublishOnUIThread(new ConfigurationUpdatedEvent());
             }
         }
 

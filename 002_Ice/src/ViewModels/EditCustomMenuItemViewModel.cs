@@ -43,7 +43,7 @@ namespace Ice.ViewModels
                 {
                     if (File.Exists(ProgramName))
                     {
-                        ProgramType = ItemProgramType.Native;
+                        ProgramType = ItemProgramType.WindowsProgram;
                         success = true;
                     }
                     else
@@ -55,7 +55,7 @@ namespace Ice.ViewModels
                 {
                     if (File.Exists(fileName))
                     {
-                        ProgramType = ItemProgramType.Cobol;
+                        ProgramType = ItemProgramType.CobolProgram;
                         success = true;
                     }
                     else
@@ -70,7 +70,7 @@ namespace Ice.ViewModels
                     {
                         if (File.Exists(fileName))
                         {
-                            ProgramType = ItemProgramType.Cobol;
+                            ProgramType = ItemProgramType.CobolProgram;
                             success = true;
                         }
                         else
@@ -246,7 +246,7 @@ namespace Ice.ViewModels
         private void BrowseForProgram()
         {
             string initialFolder = null;
-            if (ProgramType == ItemProgramType.Cobol)
+            if (ProgramType == ItemProgramType.CobolProgram)
                 initialFolder = CodePrefix;
             else if (File.Exists(ProgramName) && Directory.Exists(Path.GetDirectoryName(ProgramName)))
                 initialFolder = Path.GetDirectoryName(ProgramName);
@@ -260,9 +260,9 @@ namespace Ice.ViewModels
             {
                 var value = dialog.FileName;
                 if (value.EndsWith(".cob", StringComparison.OrdinalIgnoreCase))
-                    ProgramType = ItemProgramType.Cobol;
+                    ProgramType = ItemProgramType.CobolProgram;
                 else
-                    ProgramType = ItemProgramType.Native;
+                    ProgramType = ItemProgramType.WindowsProgram;
                 ProgramName = value;
             }
         }

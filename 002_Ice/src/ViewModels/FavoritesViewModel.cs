@@ -98,8 +98,8 @@ namespace Ice.ViewModels
 
         public async Task Load()
         {
-            await TaskEx.Run(() => { _favoritesModel.Load(); });
-            var viewModel = await TaskEx.Run(() => GetViewModelFromDataModel(_favoritesModel.FavoriteGroups, OpenItemCommand, SelectItemCommand));
+            await Task.Run(() => { _favoritesModel.Load(); });
+            var viewModel = await Task.Run(() => GetViewModelFromDataModel(_favoritesModel.FavoriteGroups, OpenItemCommand, SelectItemCommand));
 
             Favorites.CollectionChanged -= HandleFavoritesChange;
             Favorites.Clear();
@@ -133,7 +133,7 @@ namespace Ice.ViewModels
 
         public async Task SaveAsync()
         {
-            await TaskEx.Run(() => Save());
+            await Task.Run(() => Save());
         }
 
         public void Save()

@@ -187,7 +187,7 @@ namespace Ice.ViewModels
         {
             Settings.Default.CobolConfigFileLocation = dataset.ConfigPath;
             Settings.Default.Save();
-            _eventAggregator.Publish(new ConfigurationUpdatedEvent());
+            _eventAggregator.PublishOnUIThread(new ConfigurationUpdatedEvent());
         }
 
         protected override async void OnViewLoaded(object view)
@@ -392,7 +392,7 @@ namespace Ice.ViewModels
             };
             // Send add event
             var message = new AddFavoriteEvent() { DataModel = favorite};
-            _eventAggregator.Publish(message);
+            _eventAggregator.PublishOnUIThread(message);
         }
 
         private bool CanPerformMenuItemAction(AppMenuItemViewModel model)
@@ -677,7 +677,7 @@ namespace Ice.ViewModels
             await Load();
 
             // Since we are changing configuration we need to display the title since the subject could have been changed.
-            _eventAggregator.Publish(new TitleDisplayEvent());
+            _eventAggregator.PublishOnUIThread(new TitleDisplayEvent());
         }
 
         void IHandle<UseClassicMenuSettingChanged>.Handle(UseClassicMenuSettingChanged message)

@@ -32,7 +32,7 @@ namespace Ice.ViewModels
 
         public void PublishEvent(AddFavoriteEvent ev)
         {
-            _eventAggregator.Publish(ev);
+            _eventAggregator.PublishOnUIThread(ev);
         }
 
         private string _filterText;
@@ -60,7 +60,7 @@ namespace Ice.ViewModels
                             .Where(a => a.Any(i=>i.Text.StringContains(_filterText)))
                             .Take(20);
                 }
-                return Enumerable.Empty<IEnumerable<AppMenuItemViewModel>>();
+                return System.Linq.Enumerable.Empty<IEnumerable<AppMenuItemViewModel>>();
             }
         }
 
@@ -74,7 +74,7 @@ namespace Ice.ViewModels
         {
             var parentGroup = parent as ItemGroup;
             if (parentGroup == null)
-                return Enumerable.Empty<ItemBase>();
+                return System.Linq.Enumerable.Empty<ItemBase>();
             return parentGroup.Items;
         }
 
@@ -90,7 +90,7 @@ namespace Ice.ViewModels
                 if (args != null && args.AddedItems.Count == 1)
                 {
                     var item = ((IEnumerable<AppMenuItemViewModel>)args.AddedItems[0]).Last();
-                    OnSelectItem(item.DataModel);
+                    OnSelectItem((Item)item.DataModel);
                 }
             }
             catch { }
@@ -102,7 +102,7 @@ namespace Ice.ViewModels
             {
                 var favorite = new Favorite { Id = model.Key, Name = model.Title, ApplicationKey = model.ApplicationKey };
                 var ev = new AddFavoriteEvent { DataModel = favorite };
-                _eventAggregator.Publish(ev);
+                _eventAggregator.PublishOnUIThread(ev);
             }
             else
             {

@@ -41,12 +41,12 @@ namespace Ice.ViewModels
 
 		private void Search()
 		{
-			_eventAggregator.Publish(new ShowViewEvent(ViewName.Search));
+			_eventAggregator.PublishOnUIThread(new ShowViewEvent(ViewName.Search));
 		}
 
 		private void Favorites()
 		{
-			_eventAggregator.Publish(new ShowViewEvent(ViewName.Favorites));
+			_eventAggregator.PublishOnUIThread(new ShowViewEvent(ViewName.Favorites));
 		}
 
         protected override void OnActivate()

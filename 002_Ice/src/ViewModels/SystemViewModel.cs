@@ -55,7 +55,7 @@ namespace Ice.ViewModels
                 Settings.Default.Save();
                 NotifyOfPropertyChange(() => UseClassicMenu);
 
-                _eventAggregator.Publish(new UseClassicMenuSettingChanged());
+                _eventAggregator.PublishOnUIThread(new UseClassicMenuSettingChanged());
             }
         }
 
@@ -68,7 +68,7 @@ namespace Ice.ViewModels
                 Settings.Default.Save();
                 NotifyOfPropertyChange(() => UseStartupVideo);
 
-                _eventAggregator.Publish(new UseStartupVideoChanged());
+                _eventAggregator.PublishOnUIThread(new UseStartupVideoChanged());
             }
         }
         #endregion
@@ -79,7 +79,7 @@ namespace Ice.ViewModels
         /// </summary>
         public void ShowConfigurationDialog()
         {
-            _eventAggregator.Publish(new ShowConfigurationEvent());
+            _eventAggregator.PublishOnUIThread(new ShowConfigurationEvent());
         }
 
         public void ShowVersionReport()

@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using DevExpress.Xpf.LayoutControl;
 using Ice.Core.DataModel;
-using Ice.Lib.Extensions;
 using Ice.ViewModels;
 
 namespace Ice.Views

@@ -2,7 +2,6 @@
  * Code-behind for the main control, declaring only an empty constructor.
  */
 using System.Windows.Controls;
-using Ice.Lib.Extensions;
 
 namespace Ice.Views
 {

@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Ice.Core.DataModel;
 using Ice.Events;
-using Ice.Lib.Extensions;
 using Ice.ViewModels;
 
 namespace Ice.Views

@@ -12,8 +12,8 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Xml.Linq;
+using Ice.Core;
 using Ice.Core.Interfaces;
-using Ice.Lib.Extensions;
 
 
 namespace Ice.Views
@@ -101,7 +101,7 @@ namespace Ice.Views
             try
             {
                 Properties.Settings settings = Properties.Settings.Default;
-                string pathToSettings = Properties.Settings.Default.PrilarexFileLocation;
+                string pathToSettings = _appPaths.PrilarexFileLocation;
                 XDocument settingsXml = null;
 
                 if (File.Exists(pathToSettings))

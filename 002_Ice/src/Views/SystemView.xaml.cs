@@ -5,8 +5,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
-using Ice.Lib.Framework;
-using Ice.Lib.Net;
 using Ice.ViewModels;
 using Ice.Core.Interfaces;
 using Ice.Properties;

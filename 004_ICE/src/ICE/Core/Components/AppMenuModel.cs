@@ -89,7 +89,7 @@ namespace Ice.Core.Components
                 return group.Items;
             }
 
-            return Enumerable.Empty<ItemBase>();
+            return System.Linq.Enumerable.Empty<ItemBase>();
         }
 
         private static string GetItemKey(string app, string key)

@@ -7,7 +7,6 @@ using System.Xml.Linq;
 
 using Ice.Core.Internal;
 
-using durados.Common;
 
 namespace Ice.Core.Components
 {

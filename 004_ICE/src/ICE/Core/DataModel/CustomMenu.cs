@@ -1,7 +1,5 @@
 using Ice.Core.Internal;
 
-using durados.Common;
-
 namespace Ice.Core.DataModel
 {
     public class CustomMenu

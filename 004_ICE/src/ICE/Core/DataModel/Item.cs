@@ -1,5 +1,3 @@
-using durados.Common;
-
 namespace Ice.Core.DataModel
 {
     public class Item : ItemBase

@@ -8,7 +8,7 @@ namespace Ice.Core.Interfaces
     /// </summary>
     public interface IAppMenuReader
     {
-        ItemGroup ReadAppMenuData(string userName);
+        ItemGroup ReadAppMenuData(string userName = null);
         bool UserHasCustomApplications(string userName);
         IEnumerable<ItemGroup> GetUserApplications(string userName);
         IEnumerable<KeyValuePair<string, string>> GetAppNamesForUser(string userName);

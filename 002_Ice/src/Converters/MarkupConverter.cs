@@ -1,0 +1,33 @@
+/*
+ * Base of the converters that XAML uses as markup extensions: the converter returns itself from
+ * ProvideValue, and both conversions go to its protected Convert and ConvertBack.
+ */
+using System;
+using System.Globalization;
+using System.Windows.Data;
+using System.Windows.Markup;
+
+namespace Ice.Converters
+{
+    public abstract class MarkupConverter : MarkupExtension, IValueConverter
+    {
+        public override object ProvideValue(IServiceProvider serviceProvider)
+        {
+            return this;
+        }
+
+        protected abstract object Convert(object value, Type targetType, object parameter, CultureInfo culture);
+
+        protected abstract object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture);
+
+        object IValueConverter.Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return Convert(value, targetType, parameter, culture);
+        }
+
+        object IValueConverter.ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return ConvertBack(value, targetType, parameter, culture);
+        }
+    }
+}
