@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Linq;
 
 using Ice.Core.DataModel;
@@ -34,6 +36,32 @@ namespace Ice.Core.Internal
             }
 
             throw new InvalidOperationException(String.Format("Unrecognized boolean value: {0}", attr.Value));
+        }
+
+        /// <summary>
+        /// The menu keys used in the given documents; a null document holds none.
+        /// </summary>
+        public static ISet<string> GetKeys(params XDocument[] documents)
+        {
+            return new HashSet<string>(documents.Where(d => d != null)
+                                                .SelectMany(d => d.Descendants())
+                                                .Select(e => e.Attribute("key").ValueOrNull())
+                                                .Where(k => k != null));
+        }
+
+        /// <summary>
+        /// Returns a key that is not in usedKeys, and adds it there.
+        /// </summary>
+        public static string NewKey(ISet<string> usedKeys)
+        {
+            for (var number = 1; ; number++)
+            {
+                var key = "C" + number;
+                if (usedKeys.Add(key))
+                {
+                    return key;
+                }
+            }
         }
 
         public static ItemProgramType ReadProgramTypeValue(string value)
