@@ -50,16 +50,15 @@ namespace Ice.Tests
             _container = builder.Build();
         }
 
-        public static string RuntimePath
+        public static string StubPath(string folder, string name)
         {
-            get
-            {
-                var folder = AppDomain.CurrentDomain.BaseDirectory;
-                while (!File.Exists(Path.Combine(folder, "Ice.sln")))
-                    folder = Path.GetDirectoryName(folder.TrimEnd(Path.DirectorySeparatorChar));
-                return Path.Combine(folder, "stubs", "cobol", "wrun");
-            }
+            var root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Ice.sln")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            return Path.Combine(root, "stubs", folder, name);
         }
+
+        public static readonly string RuntimePath = StubPath("cobol", "wrun");
 
         public T Resolve<T>()
         {
