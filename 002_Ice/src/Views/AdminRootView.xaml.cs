@@ -1,5 +1,5 @@
 /*
- * Code-behind for the admin root control, declaring only an empty constructor.
+ * Code-behind for the admin root control; its constructor loads the XAML.
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -13,6 +13,7 @@ namespace Ice.Views
     {
         public AdminRootView()
         {
+            InitializeComponent();
         }
     }
 }

@@ -1,5 +1,5 @@
 /*
- * Code-behind for the configuration control, holding only an empty constructor.
+ * Code-behind for the configuration control; its constructor loads the XAML.
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -14,6 +14,7 @@ namespace Ice.Views
 	{
 		public ConfigurationView()
 		{
+			InitializeComponent();
 		}
 	}
 }

@@ -1,5 +1,5 @@
 /*
- * Code-behind for the main control, declaring only an empty constructor.
+ * Code-behind for the main control; its constructor loads the XAML.
  */
 using System.Windows.Controls;
 
@@ -12,6 +12,7 @@ namespace Ice.Views
 	{
 		public MainView()
 		{
+			InitializeComponent();
 		}
 	}
 }

@@ -1,5 +1,5 @@
 /*
- * Code-behind for the system settings control. It declares only an empty constructor, and its
+ * Code-behind for the system settings control. Its constructor loads the XAML, and its
  * named buttons and check boxes bind by Caliburn.Micro convention.
  */
 using System.Windows;
@@ -18,6 +18,7 @@ namespace Ice.Views
     {
         public SystemView()
         {
+            InitializeComponent();
         }
     }
 }
