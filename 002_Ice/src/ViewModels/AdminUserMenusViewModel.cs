@@ -55,6 +55,7 @@ namespace Ice.ViewModels
 
                         _users = value;
                         NotifyOfPropertyChange(() => Users);
+                        NotifyOfPropertyChange(() => FilteredUsers);
                     }
                 }
         }

@@ -396,8 +396,7 @@ namespace Ice.ViewModels
         private String GetConfigurationPathFromSettings()
         {
             this.Log().Debug("GetConfigurationPathFromSettings");
-            string incodeFile = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "Ixrolia Technologies", "Incode");
-            string path = ExtractConfigFromSettingFile(incodeFile);
+            string path = ExtractConfigFromSettingFile(_appPaths.PrilarexFileLocation);
             return path;
         }
 
