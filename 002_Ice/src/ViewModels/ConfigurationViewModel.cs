@@ -27,7 +27,6 @@ namespace Ice.ViewModels
 
         public ConfigurationViewModel(UserMessages userMessages, ICobolConfig cobolConfig, IEventAggregator eventAggregator)
         {
-            Settings.Default.ConfigurationCompleted = false;
             DisplayName = "Central Pro - Configuration";
             _appPaths = new AppPaths();
             _userMessages = userMessages;
@@ -163,14 +162,21 @@ namespace Ice.ViewModels
                 string userName = System.Environment.UserName;
                 string parsedSamName = userName.Length > 12 ? userName.Substring(0, 12).ToLower() : userName.ToLower();
                 filePath = filePath + "\\Profiles\\" + parsedSamName + "\\Incode";
-                if (!System.IO.File.Exists(filePath) && System.IO.File.Exists(incodeFile))
+                try
                 {
-                    var incodePath = System.IO.Path.GetDirectoryName(filePath);
-                    if (!System.IO.Directory.Exists(incodePath))
+                    if (!System.IO.File.Exists(filePath) && System.IO.File.Exists(incodeFile))
                     {
-                        System.IO.Directory.CreateDirectory(incodePath);
+                        var incodePath = System.IO.Path.GetDirectoryName(filePath);
+                        if (!System.IO.Directory.Exists(incodePath))
+                        {
+                            System.IO.Directory.CreateDirectory(incodePath);
+                        }
+                        System.IO.File.Copy(incodeFile, filePath);
                     }
-                    System.IO.File.Copy(incodeFile, filePath);
+                }
+                catch (Exception e)
+                {
+                    this.Log().Debug("CheckIncodeFileLocationOverride exception: {0}", e);
                 }
             }
 
@@ -194,14 +200,21 @@ namespace Ice.ViewModels
                 string userName = System.Environment.UserName;
                 string parsedSamName = userName.Length > 12 ? userName.Substring(0, 12).ToLower() : userName.ToLower();
                 filePath = filePath + "\\Profiles\\" + parsedSamName + "\\favorites.xml";
-                if (!System.IO.File.Exists(filePath) && System.IO.File.Exists(incodeFile))
+                try
                 {
-                    var incodePath = System.IO.Path.GetDirectoryName(filePath);
-                    if (!System.IO.Directory.Exists(incodePath))
+                    if (!System.IO.File.Exists(filePath) && System.IO.File.Exists(incodeFile))
                     {
-                        System.IO.Directory.CreateDirectory(incodePath);
+                        var incodePath = System.IO.Path.GetDirectoryName(filePath);
+                        if (!System.IO.Directory.Exists(incodePath))
+                        {
+                            System.IO.Directory.CreateDirectory(incodePath);
+                        }
+                        System.IO.File.Copy(incodeFile, filePath);
                     }
-                    System.IO.File.Copy(incodeFile, filePath);
+                }
+                catch (Exception e)
+                {
+                    this.Log().Debug("CheckFavoritesLocationOverride exception: {0}", e);
                 }
             }
 
@@ -459,7 +472,7 @@ namespace Ice.ViewModels
             {
                 if (commandKey != null)
                 {
-                    var commandValue = (string)commandKey.GetValue(null);
+                    var commandValue = (string)commandKey.GetValue(null, string.Empty);
                     return ExtractConfigPathFromCommandValue(commandValue);
                 }
             }

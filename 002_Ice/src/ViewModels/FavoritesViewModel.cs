@@ -63,6 +63,14 @@ namespace Ice.ViewModels
             {
                 if (SelectedFavorite == favorite)
                     SelectedFavorite = null;
+                // The next favorite of the group starts it in place of a removed first one.
+                var index = Favorites.IndexOf(favorite);
+                var next = index + 1 < Favorites.Count ? Favorites[index + 1] : null;
+                if (favorite.IsBreak && next != null && !next.IsBreak)
+                {
+                    next.Group = favorite.Group;
+                    next.IsBreak = true;
+                }
                 Favorites.Remove(favorite);
             }
         }

@@ -382,7 +382,9 @@ namespace Ice.ViewModels
 
         private void AddItemToFavorites(AppMenuItemViewModel model)
         {
-            var item = (Item)model.DataModel;
+            var item = model.DataModel as Item;
+            if (item == null)
+                return;
             // Create favorite from selected item
             var favorite = new Favorite()
             {
@@ -596,8 +598,14 @@ namespace Ice.ViewModels
         private async Task Save()
         {
             LoadingIndicatorVisible = true;
-            await FavoritesView.SaveAsync();
-            LoadingIndicatorVisible = false;
+            try
+            {
+                await FavoritesView.SaveAsync();
+            }
+            finally
+            {
+                LoadingIndicatorVisible = false;
+            }
         }
         #endregion
 

@@ -89,11 +89,16 @@ namespace Ice.ViewModels
             {
                 if (args != null && args.AddedItems.Count == 1)
                 {
-                    var item = ((IEnumerable<AppMenuItemViewModel>)args.AddedItems[0]).Last();
-                    OnSelectItem((Item)item.DataModel);
+                    var item = ((IEnumerable<AppMenuItemViewModel>)args.AddedItems[0]).Last().DataModel as Item;
+                    if (item != null)
+                        OnSelectItem(item);
                 }
             }
-            catch { }
+            catch (Exception x)
+            {
+                this.Log().Debug("LaunchItem exception: {0}", x);
+                System.Windows.MessageBox.Show(x.Message, "Error Opening Item", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+            }
         }
 
         protected virtual void OnSelectItem(Item model)
