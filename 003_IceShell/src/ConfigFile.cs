@@ -151,7 +151,7 @@ namespace Ice.Shell
             {
                 if (reg != null)
                 {
-                    return ExtractConfigPathFromCommandValue((string)reg.GetValue(null));
+                    return ExtractConfigPathFromCommandValue((string)reg.GetValue(null, string.Empty));
                 }
             }
             return null;

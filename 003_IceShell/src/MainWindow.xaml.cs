@@ -107,8 +107,8 @@ namespace Ice.Shell {
             if (ConfigValues.ContainsKey("ICE-UPDATE-URL")) {
                 try {
                     Log("ICEShell - using ICE-UPDATE-URL from cblconfi");
-                    var url = ConfigValues.FirstOrDefault(x => x.Key == "ICE-UPDATE-URL" ).Value.ToLower();
-                    if (!url.Contains("http://")) {
+                    var url = ConfigValues["ICE-UPDATE-URL"].ToLower();
+                    if (!url.Contains("://")) {
                         url = "http://" + url;
                     }
 

@@ -144,6 +144,8 @@ namespace Ice.Shell
         // recorded as -1, and 1 for process exit, which reads the real exit code. An updater that
         // itself exits with -1 is therefore also treated as update available.
         exitCode = 1 == result ? updateApp.ExitCode : -1;
+        ipcEvent.Dispose();
+        process.Dispose();
       }
 
       var updateResult = MapUpdaterExitCodeToUpdateResult(exitCode);
@@ -218,15 +220,15 @@ namespace Ice.Shell
 
     private static string GetUpdaterApplicationExecutablePathFromRegistry()
     {
-      var localMachine = Registry.LocalMachine.OpenSubKey(AUTO_UPDATE_REGISTRY_KEY_NAME, false);
-
+      using (var localMachine = Registry.LocalMachine.OpenSubKey(AUTO_UPDATE_REGISTRY_KEY_NAME, false))
+      {
         if (null == localMachine)
             return string.Empty;
         
         var value = localMachine.GetValue(AUTO_UPDATE_PATH_KEY_NAME);
 
-        return value.ToString();
-      
+        return value?.ToString();
+      }
     }
 
     /// <summary>
@@ -404,7 +406,7 @@ namespace Ice.Shell
 
     private static XElement[] GetAllRunningProcessIDs(string processName)
     {
-      return Process.GetProcessesByName(processName).Select(p => new XElement("ProcessID", p.Id)).ToArray();
+      return Process.GetProcessesByName(processName).Select(p => { using (p) return new XElement("ProcessID", p.Id); }).ToArray();
     }
     #endregion
 

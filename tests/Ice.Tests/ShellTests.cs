@@ -93,6 +93,8 @@ namespace Ice.Tests
             var quoted = Path.Combine(_folder, "Data Set", "CBLCONFI");
             using (var key = Registry.ClassesRoot.CreateSubKey(MenuSite.RuntimeCommandKey))
             {
+                Assert.Null(new ConfigFile().GetDefaultConfigurationPath());
+
                 key.SetValue(null, $"\"{MenuSite.RuntimePath}\" -c \"{quoted}\"");
                 Assert.Equal(quoted, new ConfigFile().GetDefaultConfigurationPath());
 
