@@ -1,6 +1,6 @@
 /*
  * Creates a startup module with its public parameterless constructor, adds it to the setup root,
- * calls its RegisterAsync with that root and returns the typed instance.
+ * calls its RegisterAsync with that root, waits for it to finish and returns the typed instance.
  */
 using ICE.Infrastructure;
 
@@ -15,7 +15,7 @@ namespace ICE.Infrastructure
             var moduleCore = (IStartupModule) module;
             root.AddStartupModule(moduleCore);
 
-            moduleCore.RegisterAsync(root);
+            moduleCore.RegisterAsync(root).GetAwaiter().GetResult();
 
             return module;
         }

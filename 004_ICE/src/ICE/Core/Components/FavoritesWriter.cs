@@ -46,7 +46,7 @@ namespace Ice.Core.Components
 								fi.IsReadOnly = false;
 							}
 							this.Log().Info("Favorites file has changed...updating: {0}", favoritesPath);
-							File.Copy(favoritesPath, Path.GetDirectoryName(favoritesPath) + @"\" + Path.GetFileNameWithoutExtension(favoritesPath) + "_" + DateTime.Now.ToString("MMddyyhhmmss") + ".xml");
+							File.Copy(favoritesPath, Path.GetDirectoryName(favoritesPath) + @"\" + Path.GetFileNameWithoutExtension(favoritesPath) + "_" + DateTime.Now.ToString("MMddyyhhmmss") + ".xml", true);
 							xd.Save(favoritesPath);
 						}
 						else

@@ -35,7 +35,10 @@ namespace Ice.Core.Components
             {
                 throw new Exception("Error Getting User XML (Program: cc\\cuserfile, Outfile: " + tempPath + " ) - " + ex.Message);
             }
-            File.Delete(tempPath);
+            finally
+            {
+                File.Delete(tempPath);
+            }
             return xml;
         }
     }
