@@ -1,5 +1,5 @@
 /*
- * Exposes the environment name that AppSettingsEnvironemnt works out, through the IEnvironment
+ * Exposes the environment name that AppSettingsEnvironment works out, through the IEnvironment
  * interface.
  */
 using ICE.Infrastructure;
@@ -9,6 +9,6 @@ namespace ICE.Infrastructure
 {
     public class IceEnvironment:IEnvironment
     {
-        public string Name => AppSettingsEnvironemnt.EnvironmentName;
+        public string Name => AppSettingsEnvironment.EnvironmentName;
     }
 }

@@ -23,11 +23,11 @@ namespace ICE.Infrastructure.Configuration
                 Log = LogManager.Get("IceConfigFileHelper");
             }
 
-            if (!string.IsNullOrWhiteSpace(AppSettingsEnvironemnt.EnvironmentName))
+            if (!string.IsNullOrWhiteSpace(AppSettingsEnvironment.EnvironmentName))
             {
                 // Example: nameJson "db", prefix "ice" and environment "prod" give
                 // ice.db.prod.json; if that file is absent, the result is ice.db.json.
-                var fileName = filePrefix + "." + nameJson + "." + AppSettingsEnvironemnt.EnvironmentName + ".json";
+                var fileName = filePrefix + "." + nameJson + "." + AppSettingsEnvironment.EnvironmentName + ".json";
                 bool exist;
                 try
                 {

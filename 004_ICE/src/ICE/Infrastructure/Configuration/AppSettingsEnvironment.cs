@@ -10,9 +10,9 @@ using ICE.Infrastructure.Logging;
 
 namespace ICE.Infrastructure.Configuration
 {
-    internal class AppSettingsEnvironemnt
+    internal class AppSettingsEnvironment
     {
-        static AppSettingsEnvironemnt()
+        static AppSettingsEnvironment()
         {
             // A failed variable read is swallowed, so the file and prefixed-variable lookup below
             // still runs.
