@@ -202,9 +202,7 @@ namespace Ice.Shell
 
     private static string GetUpdaterApplicationExecutablePathFromCommonProgramFolder()
     {
-        var path = string.Empty;
-
-        path = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
+        var path = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles);
         path = MergePathWithUpdaterExecutablePath(path);
 
         if(Directory.Exists(path))
@@ -237,23 +235,20 @@ namespace Ice.Shell
     /// </summary>
     private string SerializeWithXDoc()
     {
-      using (var sw = new StringWriter())
-      {
-        var document = new XDocument
-        (
-          new XElement
-          ("UpdateConfiguration", 
-            CreateApplicationSection(), 
-            CreateExecutionSection(), 
-            CreateIPCSection(),
-            CreateRetrievalSection(), 
-            CreateDiagnosticSection(),
-            CreateDatabaseSection()
-          )
-        );
+      var document = new XDocument
+      (
+        new XElement
+        ("UpdateConfiguration", 
+          CreateApplicationSection(), 
+          CreateExecutionSection(), 
+          CreateIPCSection(),
+          CreateRetrievalSection(), 
+          CreateDiagnosticSection(),
+          CreateDatabaseSection()
+        )
+      );
 
-        return document.ToString();
-      }
+      return document.ToString();
     }
 
     /// <summary>

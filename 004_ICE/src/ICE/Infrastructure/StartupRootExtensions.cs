@@ -12,10 +12,9 @@ namespace ICE.Infrastructure
             where TModule: IStartupModule
         {
             var module = (TModule) System.Activator.CreateInstance(typeof(TModule));
-            var moduleCore = (IStartupModule) module;
-            root.AddStartupModule(moduleCore);
+            root.AddStartupModule(module);
 
-            moduleCore.RegisterAsync(root).GetAwaiter().GetResult();
+            module.RegisterAsync(root).GetAwaiter().GetResult();
 
             return module;
         }

@@ -109,7 +109,7 @@ namespace Ice.Core.Components
                 if (mainMenuDocument.Element("menus").Element(userName) != null)
                 {
                     var menuApps = mainMenuDocument.Element("menus").Element(userName).Elements("menu");
-                    return menuApps.Select(m => new { m = m, key = m.Attribute("key").Value }).Select(a => new { a = a, name = a.m.Attribute("name").Value }).Select(a => new KeyValuePair<string, string>(a.a.key, a.name));
+                    return menuApps.Select(m => new KeyValuePair<string, string>(m.Attribute("key").Value, m.Attribute("name").Value));
                 }
             }
             catch
@@ -125,7 +125,7 @@ namespace Ice.Core.Components
                     {
 
                         var menuApps = userElement.Elements("menu");
-                        return menuApps.Select(m => new { m = m, key = m.Attribute("key").Value }).Select(a => new { a = a, name = a.m.Attribute("name").Value }).Select(a => new KeyValuePair<string, string>(a.a.key, a.name));
+                        return menuApps.Select(m => new KeyValuePair<string, string>(m.Attribute("key").Value, m.Attribute("name").Value));
 
                     }
                 }
@@ -142,7 +142,7 @@ namespace Ice.Core.Components
                     {
 
                         var menuApps = userElement.Elements("menu");
-                        return menuApps.Select(m => new { m = m, key = m.Attribute("key").Value }).Select(a => new { a = a, name = a.m.Attribute("name").Value }).Select(a => new KeyValuePair<string, string>(a.a.key, a.name));
+                        return menuApps.Select(m => new KeyValuePair<string, string>(m.Attribute("key").Value, m.Attribute("name").Value));
 
                     }
                 }
@@ -155,7 +155,7 @@ namespace Ice.Core.Components
             try
             {
                 var menuApps = mainMenuDocument.Element("menus").Element(userName).Elements("menu");
-                return menuApps.Select(m => new { m = m, key = m.Attribute("key").Value }).Select(a => new { a = a, name = a.m.Attribute("name").Value }).Select(a => new KeyValuePair<string, string>(a.a.key, a.name));
+                return menuApps.Select(m => new KeyValuePair<string, string>(m.Attribute("key").Value, m.Attribute("name").Value));
             }
             catch(Exception exception)
             {

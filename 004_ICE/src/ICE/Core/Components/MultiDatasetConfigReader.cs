@@ -29,7 +29,7 @@ namespace Ice.Core.Components
                 return Enumerable.Empty<Dataset>();
             }
 
-            return doc.Element("multiDatasets").Elements("dataset").Select(ds => new { ds, configPath = (string)ds.Attribute("cblconfi").Value })
+            return doc.Element("multiDatasets").Elements("dataset").Select(ds => new { ds, configPath = ds.Attribute("cblconfi").Value })
                                                                 .Select(a => new Dataset {
                                                                     Name = a.ds.Attribute("name").Value,
                                                                     ConfigPath = a.configPath,
