@@ -101,8 +101,7 @@ namespace Ice.ViewModels
             {
              foreach (var user in _userInfo.Users)
              {
-               var theName = user.Name;
-               var applications = new List<UserApplication>(GetPersistedUserApplications(theName));
+               var applications = new List<UserApplication>(GetPersistedUserApplications(user.Name));
              } 
                 var users = from u in _userInfo.Users
                             let userName = u.Name

@@ -23,7 +23,7 @@ namespace Ice.ViewModels
         private readonly IEventAggregator _eventAggregator;
         private readonly IAppPaths _appPaths;
 
-        private string _menuDataFilePath;
+        private string _cobolConfigFilePath;
 
         public ConfigurationViewModel(UserMessages userMessages, ICobolConfig cobolConfig, IEventAggregator eventAggregator)
         {
@@ -42,10 +42,10 @@ namespace Ice.ViewModels
 
         public string CobolConfigFilePath
         {
-            get { return _menuDataFilePath; }
+            get { return _cobolConfigFilePath; }
             set
             {
-                _menuDataFilePath = value;
+                _cobolConfigFilePath = value;
                 NotifyOfPropertyChange(() => CobolConfigFilePath);
             }
         }
@@ -70,15 +70,15 @@ namespace Ice.ViewModels
         {
             try
             {
-                var directoryToMonitor = configPath == null ? null : System.IO.Path.GetDirectoryName(configPath);
-                if (!System.IO.Directory.Exists(directoryToMonitor))
+                var initialDirectory = configPath == null ? null : System.IO.Path.GetDirectoryName(configPath);
+                if (!System.IO.Directory.Exists(initialDirectory))
                 {
-                    directoryToMonitor = "C:\\";
+                    initialDirectory = "C:\\";
                 }
                 var configurationDialog = new Microsoft.Win32.OpenFileDialog
                 {
                     FileName = configPath,
-                    InitialDirectory = directoryToMonitor
+                    InitialDirectory = initialDirectory
                 };
 
                 if (configurationDialog.ShowDialog() == true)
@@ -239,7 +239,7 @@ namespace Ice.ViewModels
 
             try
             {
-                var exeConfiguration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal);
+                ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal);
             }
             catch (System.Configuration.ConfigurationErrorsException ex)
             {
@@ -409,8 +409,7 @@ namespace Ice.ViewModels
         private String GetConfigurationPathFromSettings()
         {
             this.Log().Debug("GetConfigurationPathFromSettings");
-            string path = ExtractConfigFromSettingFile(_appPaths.PrilarexFileLocation);
-            return path;
+            return ExtractConfigFromSettingFile(_appPaths.PrilarexFileLocation);
         }
 
         private String ExtractConfigFromSettingFile(string settingsPath)

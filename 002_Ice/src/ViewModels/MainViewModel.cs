@@ -491,12 +491,7 @@ namespace Ice.ViewModels
                     });
 
             var root = _menuModel.Root;
-            var viewModel = await Task.Run(() =>
-                {
-                var tmpVM = AppMenuItemViewModel.GetMenuViewModel(root);                              
-                return tmpVM;
-
-                    });
+            var viewModel = await Task.Run(() => AppMenuItemViewModel.GetMenuViewModel(root));
 
             AppMenuRoot = viewModel;
             Datasets = _menuModel.Datasets;

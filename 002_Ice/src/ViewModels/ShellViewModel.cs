@@ -106,9 +106,9 @@ namespace Ice.ViewModels
         public void UpdateDisplayName()
         {
             var incodeTitle = (_cobolConfig.GetConfiguredValue("WINDOW-TITLE") ?? "");
-            if (!String.IsNullOrEmpty(incodeTitle.ToString().Trim()))
+            if (!String.IsNullOrEmpty(incodeTitle.Trim()))
             {
-                DisplayName = _defaultDisplayName + " - " + incodeTitle.ToString().Trim();
+                DisplayName = _defaultDisplayName + " - " + incodeTitle.Trim();
             }
             else
             {
