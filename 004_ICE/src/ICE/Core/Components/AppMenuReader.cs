@@ -21,7 +21,7 @@ namespace Ice.Core.Components
         private readonly ICobolApplicationData _cobolAppData;
 
         /// <summary>
-        /// Создает экземпляр типа <see cref="IAppMenuReader"/>.
+        /// Creates an instance of <see cref="IAppMenuReader"/>.
         /// </summary>
         /// <param name="documentResolver">The document resolver.</param>
         public AppMenuReader(IMenuDocumentResolver documentResolver, ICobolApplicationData cobolAppData)

@@ -33,7 +33,7 @@ namespace Ice.Core.Components
             }
             catch (Exception ex)
             {
-                throw new Exception("Error Getting User XML (Program: cc\\cuserfile, Outfile: " + tempPath + " ) - " + ex.Message);
+                throw new Exception("Error Getting User XML (Program: " + CobolUsersProgram + ", Outfile: " + tempPath + " ) - " + ex.Message);
             }
             finally
             {
